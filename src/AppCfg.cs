@@ -80,7 +80,7 @@ namespace WpfApp.Operation
         /// </summary>
         public bool Showlistlogo { get; set; }
         /// <summary>
-        /// Filled from the project-level title, company and programname attributes.
+        /// Filled from the config's title, company and programname attributes, else the project's.
         /// </summary>
         public string AssemblyProduct { get; set; }
         public string AssemblyCompany { get; set; }
@@ -218,9 +218,9 @@ namespace WpfApp.Operation
                 XmlAttribute xtitle1 = xmlconfig[i].Attributes["title"];
                 XmlAttribute xhref = xmlconfig[i].Attributes["href"];
                 XmlAttribute xcopyright1 = xmlconfig[i].Attributes["copyright"];
-                XmlAttribute xproduct2 = xmlproject.Attributes["title"];
-                XmlAttribute xcompany2 = xmlproject.Attributes["company"];
-                XmlAttribute xtitle2 = xmlproject.Attributes["programname"];
+                XmlAttribute xproduct2 = xmlconfig[i].Attributes["title"];
+                XmlAttribute xcompany2 = xmlconfig[i].Attributes["company"];
+                XmlAttribute xtitle2 = xmlconfig[i].Attributes["programname"];
                 XmlAttribute xjavascriptselectico = xmlconfig[i].Attributes["javascriptselectico"];
                 XmlAttribute xsetcomPara = xmlconfig[i].Attributes["setcomPara"];
                 XmlAttribute xMainlogourl1 = xmlconfig[i].Attributes["mainlogourl"];
@@ -284,8 +284,8 @@ namespace WpfApp.Operation
                     ChannelMultiSelect= channelmultiselect,
                     ShowTopLeftLogo= showtopleftlogo,
                     HideCamera= hidecamera,
-                    AssemblyVersion= title1,
-                    AssemblyFileVersion= title1
+                    AssemblyVersion= ver,
+                    AssemblyFileVersion= ver
                 };
                 // The indexer is used instead of Add, so a later config with the same name
                 // silently replaces an earlier one. Keys are case-sensitive.

@@ -53,18 +53,19 @@ namespace WpfApp.Tests
         }
 
         [Fact]
-        public void ProjectAttributes_AreDefaults_AssemblyValuesAlwaysFromProject()
+        public void ProjectAttributes_AreDefaults_ConfigAttributesOverride()
         {
             AppCfg basic = AppCfg.GetAppConfig("basic");
             Assert.Equal("Copyright 2026 Example Instruments", basic.Copyright);
-            foreach (AppCfg appcfg in new[] { basic, AppCfg.GetAppConfig("full") })
-            {
-                Assert.Equal("Sample Analyzer", appcfg.AssemblyProduct);
-                Assert.Equal("Example Instruments", appcfg.AssemblyCompany);
-                Assert.Equal("Analyzer Suite", appcfg.AssemblyTitle);
-                Assert.Equal("Analyzer Suite", appcfg.AssemblyVersion);
-                Assert.Equal("Analyzer Suite", appcfg.AssemblyFileVersion);
-            }
+            Assert.Equal("Sample Analyzer", basic.AssemblyProduct);
+            Assert.Equal("Basic Meter Tool", basic.AssemblyTitle);
+            Assert.Equal("V2.1", basic.AssemblyVersion);
+            AppCfg full = AppCfg.GetAppConfig("full");
+            Assert.Equal("Full Recorder", full.AssemblyProduct);
+            Assert.Equal("Sample Devices", full.AssemblyCompany);
+            Assert.Equal("Full Recorder Tool", full.AssemblyTitle);
+            Assert.Equal("3.0 2026-06-01", full.AssemblyVersion);
+            Assert.Equal("3.0 2026-06-01", full.AssemblyFileVersion);
         }
 
         [Fact]
