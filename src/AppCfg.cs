@@ -195,7 +195,7 @@ namespace WpfApp.Operation
                 string ver = "";
                 string date = "";
                 string product1 = "";
-                string theme1 = "";
+                string theme = "";
                 string href = "";
                 // Optional switches stay false when their attribute is absent.
                 bool hidepanel = false;
@@ -214,7 +214,7 @@ namespace WpfApp.Operation
                 XmlAttribute xver1 = xmlconfig[i].Attributes["programversion"];
                 XmlAttribute xdate = xmlconfig[i].Attributes["date"];
                 XmlAttribute xhidepanel = xmlconfig[i].Attributes["hidepanel"];
-                XmlAttribute xtheme1 = xmlconfig[i].Attributes["theme"];
+                XmlAttribute xtheme = xmlconfig[i].Attributes["theme"];
                 XmlAttribute xtitle1 = xmlconfig[i].Attributes["title"];
                 XmlAttribute xhref = xmlconfig[i].Attributes["href"];
                 XmlAttribute xcopyright1 = xmlconfig[i].Attributes["copyright"];
@@ -223,12 +223,12 @@ namespace WpfApp.Operation
                 XmlAttribute xtitle2 = xmlconfig[i].Attributes["programname"];
                 XmlAttribute xjavascriptselectico = xmlconfig[i].Attributes["javascriptselectico"];
                 XmlAttribute xsetcomPara = xmlconfig[i].Attributes["setcomPara"];
-                XmlAttribute xMainlogourl1 = xmlconfig[i].Attributes["mainlogourl"];
+                XmlAttribute xmainlogourl = xmlconfig[i].Attributes["mainlogourl"];
                 XmlAttribute xhidecamera = xmlconfig[i].Attributes["hidecamera"];
                 if (xver1 != null) ver = xver1.Value;
                 if (xdate != null) date = xdate.Value;
                 if (xtitle1 != null) product1 = xtitle1.Value;
-                if (xtheme1 != null) theme1 = xtheme1.Value;
+                if (xtheme != null) theme = xtheme.Value;
                 if (xhref != null) href = xhref.Value;
                 if (xhidepanel != null) hidepanel = DataOpr.ToBoolean(xhidepanel.Value, false);
                 if (xcopyright1 != null) copyright1 = xcopyright1.Value;
@@ -238,7 +238,7 @@ namespace WpfApp.Operation
 
                 if (xjavascriptselectico != null) javascriptselectico = DataOpr.ToBoolean(xjavascriptselectico.Value, false);
                 if (xsetcomPara != null) channelmultiselect = DataOpr.ToBoolean(xsetcomPara.Value, false);
-                if (xMainlogourl1 != null) showtopleftlogo = DataOpr.ToBoolean(xMainlogourl1.Value, false);
+                if (xmainlogourl != null) showtopleftlogo = DataOpr.ToBoolean(xmainlogourl.Value, false);
                 if (xhidecamera != null) hidecamera = DataOpr.ToBoolean(xhidecamera.Value, false);
                 // Version example: project programversion="1.2" gives MainVersion "V1.2". A config
                 // without programversion but with date="D" ends with Ver "V1.2 D".
@@ -265,7 +265,7 @@ namespace WpfApp.Operation
                     ProID = Convert.ToUInt32(proid),
                     Ver = ver,
                     Company = company1,
-                    Theme = theme1,
+                    Theme = theme,
                     Programname = programname1,
                     HidePanel = hidepanel,
                     VerDate = verdate,
