@@ -218,7 +218,6 @@ namespace WpfApp.Operation
                 XmlAttribute xtitle1 = xmlconfig[i].Attributes["title"];
                 XmlAttribute xhref = xmlconfig[i].Attributes["href"];
                 XmlAttribute xcopyright1 = xmlconfig[i].Attributes["copyright"];
-                XmlAttribute xproduct2 = xmlconfig[i].Attributes["title"];
                 XmlAttribute xcompany2 = xmlconfig[i].Attributes["company"];
                 XmlAttribute xtitle2 = xmlconfig[i].Attributes["programname"];
                 XmlAttribute xjavascriptselectico = xmlconfig[i].Attributes["javascriptselectico"];
@@ -232,7 +231,7 @@ namespace WpfApp.Operation
                 if (xhref != null) href = xhref.Value;
                 if (xhidepanel != null) hidepanel = DataOpr.ToBoolean(xhidepanel.Value, false);
                 if (xcopyright1 != null) copyright1 = xcopyright1.Value;
-                if (xproduct2 != null) product2 = xproduct2.Value;
+                if (xtitle1 != null) product2 = xtitle1.Value;
                 if (xcompany2 != null) company2 = xcompany2.Value;
                 if (xtitle2 != null) title1 = xtitle2.Value;
 
